@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Saw component referenced by PlayerAttack.ss; nothing calls a member of it.
+/// </summary>
+public class saw : MonoBehaviour
+{
+}
