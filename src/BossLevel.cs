@@ -59,7 +59,7 @@ public class BossLevel : MonoBehaviour
             Instantiate(boss1, exitPos.position, Quaternion.identity);
 
         }
-        else if(k<= 0)
+        else if(k< 0)
         {
             win.SetActive(true);
         }
