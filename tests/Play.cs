@@ -32,5 +32,14 @@ static class Play
         return GameObject.Find(name) != null;
     }
 
+    // The named object is still there frames - 1 frames on, and gone one frame later.
+    public static void Lasts(string name, int frames)
+    {
+        Scenes.Run(frames - 1);
+        Xunit.Assert.True(Shown(name));
+        Scenes.Run(1);
+        Xunit.Assert.False(Shown(name));
+    }
+
     public static AudioManager Audio => Get<AudioManager>("AudioManager");
 }

@@ -119,10 +119,9 @@ public class PlayerTests
         Player.SendMessage("OnCollisionEnter2D", new Collision2D(spike));
         Assert.Equal(0, PlayerHealth.hp);
         Stick.Drag(new Vector2(100, 0));
-        Scenes.Run(14);
-        Assert.Equal(Vector2.zero, Body.velocity);
         Scenes.Run(1);
-        Assert.False(Play.Shown("Player"));
+        Assert.Equal(Vector2.zero, Body.velocity);
+        Play.Lasts("Player", 14);
     }
 
     [Fact]
@@ -143,16 +142,10 @@ public class PlayerTests
         Assert.Equal(new Vector3(-0.6f, 2, 0), stone.transform.position);
         Assert.Equal(new Vector2(-5, 15), stone.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal(0, attack.bomb);
-        Scenes.Run(54);
-        Assert.True(Play.Shown("Stone(Clone)"));
-        Scenes.Run(1);
-        Assert.False(Play.Shown("Stone(Clone)"));
+        Play.Lasts("Stone(Clone)", 55);
         attack.Blood();
-        Assert.Equal(new Vector3(-0.6f, 0, 0) + new Vector3(0.6f, 1.6f, 0), GameObject.Find("Blood(Clone)").transform.position);
-        Scenes.Run(3);
-        Assert.True(Play.Shown("Blood(Clone)"));
-        Scenes.Run(1);
-        Assert.False(Play.Shown("Blood(Clone)"));
+        Assert.Equal(new Vector3(0, 1.6f, 0), GameObject.Find("Blood(Clone)").transform.position);
+        Play.Lasts("Blood(Clone)", 4);
     }
 
     [Fact]
@@ -174,10 +167,7 @@ public class PlayerTests
         CircleCollider2D blast = stone.GetComponent<CircleCollider2D>();
         Assert.True(blast.isTrigger);
         Assert.Equal(1.4f, blast.radius);
-        Scenes.Run(1);
-        Assert.True(Play.Shown("Stone(Clone)"));
-        Scenes.Run(1);
-        Assert.False(Play.Shown("Stone(Clone)"));
+        Play.Lasts("Stone(Clone)", 2);
         attack.StoneAttack();
         Scenes.Run(1);
         stone = GameObject.Find("Stone(Clone)");
