@@ -48,13 +48,9 @@ public class GameManager : MonoBehaviour
         }
         current = this;
         DontDestroyOnLoad(gameObject);
-        // Runs before the bonuses are zeroed, so the first load uses base stats with zero bonuses
-        // anyway.
+        // Reads the saved bonuses before the first load, so the stats and the shop start from them.
+        storeOutput();
         startLoadScene();
-        speed = 0;
-        Upforce = 0;
-        Jnum = 0;
-        Thehp = 0;
        
     }
 
@@ -67,6 +63,7 @@ public class GameManager : MonoBehaviour
         money = 0;
         PlayerPrefs.SetInt("money", 0);
         PlayerPrefs.SetInt("level",1);
+        storeInput();
         SceneManager.LoadScene(1);
         
 

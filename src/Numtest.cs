@@ -19,8 +19,7 @@ public class Numtest : MonoBehaviour
     }
 
     /// <summary>
-    /// Labels add the base values again, so speed shows 3 more than GameManager.playerMoveSpeed,
-    /// which already includes the base.
+    /// Labels show the live stats, which already include the base values.
     /// </summary>
     public void PlusNum(int i)
     {
@@ -30,11 +29,11 @@ public class Numtest : MonoBehaviour
                 GameManager.playerMoveSpeed += 1;
                 // The change lives only in the static fields; it is not saved and startLoadScene
                 // overwrites it.
-                texts[0].text = "速度：" + (GameManager.playerMoveSpeed+3).ToString();
+                texts[0].text = "速度：" + (GameManager.playerMoveSpeed).ToString();
                 break;
             case 1:
                 GameManager.playerUpForce += 1;
-                texts[1].text = "跳跃力度：" + (GameManager.playerUpForce + 10).ToString();
+                texts[1].text = "跳跃力度：" + (GameManager.playerUpForce).ToString();
                 break;
             case 2:
                 GameManager.jumpNum += 1;
@@ -42,7 +41,7 @@ public class Numtest : MonoBehaviour
                 break;
             case 3:
                 GameManager.playerAllHp += 1;
-                texts[3].text = "血量：" + (GameManager.playerAllHp + 3).ToString();
+                texts[3].text = "血量：" + (GameManager.playerAllHp).ToString();
                 break;
         }
     }

@@ -33,7 +33,7 @@ public class MenuAndShopTests
         Assert.Equal(0, GameManager.money);
         Assert.Equal(0, PlayerPrefs.GetInt("money"));
         Assert.Equal(1, PlayerPrefs.GetInt("level"));
-        SceneManager.LoadScene(2);
+        Choose.ButtonLevel(2);
         Scenes.Run(2);
         Assert.Equal(3, GameManager.playerMoveSpeed);
     }
@@ -108,6 +108,14 @@ public class MenuAndShopTests
         Assert.Equal("150卡", Play.Get<Text>("Money").text);
         Assert.Equal(3.4f / 5, Play.Get<Slider>("Slider2").value, 4);
         Assert.Equal(0.3f, Play.Get<Slider>("Slider0").value, 4);
+        Object.Destroy(GameObject.Find("GameManager"));
+        SceneManager.LoadScene(0);
+        Scenes.Run(2);
+        SceneManager.LoadScene(1);
+        Scenes.Run(2);
+        Assert.Equal(3.4f / 5, Play.Get<Slider>("Slider2").value, 4);
+        Choose.UpLevel(2);
+        Assert.Equal(0.8f, PlayerPrefs.GetFloat("Thehp"), 4);
     }
 
     [Fact]

@@ -177,6 +177,6 @@ public class PropTests
         Assert.Equal(1, GameManager.jumpNum);
         Assert.Equal("跳跃次数：1", panel.texts[2].text);
         panel.PlusNum(0);
-        Assert.Equal("速度：7", panel.texts[0].text);
+        Assert.Equal("速度：4", panel.texts[0].text);
     }
 }
