@@ -10,12 +10,12 @@ public class BossLevel : MonoBehaviour
     public GameObject win;
     public Transform left;
     public Transform right;
-    float  f;
-    int k=20;
+    float spawnTimer;
+    int spawnCounter=20;
     // Start is called before the first frame update
     void Start()
     {
-        f = 5f;
+        spawnTimer = 5f;
     }
 
     // Update is called once per frame
@@ -30,36 +30,36 @@ public class BossLevel : MonoBehaviour
         {
             exitPos = right;
         }
-        f -= Time.deltaTime;
-        // k counts spawns: 20..16 every 5s, 15..11 every 3s, then every 1s down to k = -1, so 21
-        // spawns in all before win shows.
-        if (f <= 0 &&k>15)
+        spawnTimer -= Time.deltaTime;
+        // spawnCounter counts spawns: 20..16 every 5s, 15..11 every 3s, then every 1s down to -1, so
+        // 21 spawns in all before win shows.
+        if (spawnTimer <= 0 &&spawnCounter>15)
         {
-            k--;
-            f = 5f;
+            spawnCounter--;
+            spawnTimer = 5f;
             Instantiate(boss1, exitPos.position, Quaternion.identity);
         }
-        else if (f<=0&&k>10)
+        else if (spawnTimer<=0&&spawnCounter>10)
         {
-            k--;
-            f = 3f;
+            spawnCounter--;
+            spawnTimer = 3f;
             Instantiate(boss1, exitPos.position, Quaternion.identity);
         }
-        else if(f <=0&&k>5)
+        else if(spawnTimer <=0&&spawnCounter>5)
         {
-            k--;
-            f = 1f;
-            Instantiate(boss1, exitPos.position, Quaternion.identity);
-
-        }
-        else if(f<=0&&k>=0)
-        {
-            k--;
-            f = 1f;
+            spawnCounter--;
+            spawnTimer = 1f;
             Instantiate(boss1, exitPos.position, Quaternion.identity);
 
         }
-        else if(k< 0)
+        else if(spawnTimer<=0&&spawnCounter>=0)
+        {
+            spawnCounter--;
+            spawnTimer = 1f;
+            Instantiate(boss1, exitPos.position, Quaternion.identity);
+
+        }
+        else if(spawnCounter< 0)
         {
             win.SetActive(true);
         }

@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class PlatFormBreak : MonoBehaviour
 {
-    Animator Animator;
+    Animator animator;
     bool istouching;
     public LayerMask playerLayer;
     void Awake()
     {
-        Animator = GetComponent<Animator>();
-        Animator.enabled = false;
+        animator = GetComponent<Animator>();
+        animator.enabled = false;
         istouching = false;
     }
 
@@ -35,7 +35,7 @@ public class PlatFormBreak : MonoBehaviour
         // end.
         if (gameObject.GetComponent<BoxCollider2D>().IsTouchingLayers(playerLayer) && istouching)
         {
-            Animator.enabled = true;
+            animator.enabled = true;
         }
     }
     public void destory()

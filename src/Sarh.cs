@@ -7,7 +7,7 @@ public class Sarh : MonoBehaviour
 {
     SpriteRenderer worning;
     bool kill;
-    float i;
+    float alpha;
     // Start is called before the first frame update
     void Start()
     {
@@ -35,8 +35,8 @@ public class Sarh : MonoBehaviour
             
             // Color takes 0..1 channels, so 255 clamps to full white; alpha rises slowly from 0
             // toward 155.
-            worning.color= new Color(255,255,255,i);
-            i=Mathf.Lerp(i, 155, 0.01f * Time.deltaTime);
+            worning.color= new Color(255,255,255,alpha);
+            alpha=Mathf.Lerp(alpha, 155, 0.01f * Time.deltaTime);
         }
     }
 }
