@@ -31,7 +31,7 @@ public class PlayerMovement : MonoBehaviour
     public float jumpNum;   
     Vector2 sizeNow;
     Vector2 offsetNow;
-    float index;
+    float direction;
     float yvelocity;
     public LayerMask groundLayer;
     public LayerMask harmLayer;
@@ -74,22 +74,22 @@ public class PlayerMovement : MonoBehaviour
         // 0.2 dead zone keeps small stick drift from moving the player.
         if (js.Horizontal > 0.2f)
         {
-            index = 1;
+            direction = 1;
         }
         else if (js.Horizontal < -0.2f)
         {
-            index = -1;
+            direction = -1;
         }
         else
         {
-            index = 0;
+            direction = 0;
         }
 
 
         TurnBody();
         // Keeps the vertical velocity so gravity and jumps are not cancelled.
-        rg.velocity = new Vector2(index * moveSpeed, yvelocity);
-        if (index != 0 && isOnGround)
+        rg.velocity = new Vector2(direction * moveSpeed, yvelocity);
+        if (direction != 0 && isOnGround)
         {
             isWalking = true;
 
@@ -113,9 +113,9 @@ public class PlayerMovement : MonoBehaviour
     void TurnBody()
     {
         // Flips by scale, which PlayerAttack uses as the facing sign.
-        if (index > 0)
+        if (direction > 0)
             transform.localScale = new Vector2(1, 1);
-        else if (index < 0)
+        else if (direction < 0)
             transform.localScale = new Vector2(-1, 1);
     }
     //跳跃判定
@@ -169,28 +169,27 @@ public class PlayerMovement : MonoBehaviour
     void Ground()
     {
         Vector2 pos = transform.position;
-        Vector2 offsetNow = coll.offset;
         Vector2 sizeNow = coll.size;
         // Rays from both bottom corners of the collider, 0.2 down; either hit counts as grounded.
-        RaycastHit2D raycastHit2DL = Physics2D.Raycast(new Vector2(pos.x + sizeNow.x / 2, pos.y), Vector2.down, 0.2f, groundLayer);
-        RaycastHit2D raycastHit2DR = Physics2D.Raycast(new Vector2(pos.x - sizeNow.x / 2, pos.y), Vector2.down, 0.2f, groundLayer);
+        RaycastHit2D raycastHit2DR = Physics2D.Raycast(new Vector2(pos.x + sizeNow.x / 2, pos.y), Vector2.down, 0.2f, groundLayer);
+        RaycastHit2D raycastHit2DL = Physics2D.Raycast(new Vector2(pos.x - sizeNow.x / 2, pos.y), Vector2.down, 0.2f, groundLayer);
 
         //调试
-        Color colorL = Color.red;
         Color colorR = Color.red;
-        if (raycastHit2DL)
-        {
-
-            colorL = Color.blue;
-        }
+        Color colorL = Color.red;
         if (raycastHit2DR)
         {
+
             colorR = Color.blue;
         }
-        Debug.DrawRay(new Vector2(pos.x + sizeNow.x / 2, pos.y), Vector2.down, colorL);
-        Debug.DrawRay(new Vector2(pos.x - sizeNow.x / 2, pos.y), Vector2.down, colorR);
+        if (raycastHit2DL)
+        {
+            colorL = Color.blue;
+        }
+        Debug.DrawRay(new Vector2(pos.x + sizeNow.x / 2, pos.y), Vector2.down, colorR);
+        Debug.DrawRay(new Vector2(pos.x - sizeNow.x / 2, pos.y), Vector2.down, colorL);
         //交易raycast碰撞体数值，修改角色状态
-        if (raycastHit2DL || raycastHit2DR)
+        if (raycastHit2DR || raycastHit2DL)
         {
             isOnGround = true;
         }
