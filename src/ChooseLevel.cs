@@ -7,13 +7,13 @@ using UnityEngine.UI;
 /// </summary>
 public class ChooseLevel : MonoBehaviour
 {
-    public UnityEngine.UI.Button[] level;
+    public Button[] level;
     public Sprite[] sprites=new Sprite[2];
     public Slider[] slidersUI = new Slider[4];
     public Text[] upgradeMoney = new Text[4];
     private int unluckLevel;
     public Text text_money;
-    int[] upGradeMoney=new int[4];
+    int[] upgradePrices=new int[4];
     /// <summary>
     /// i indexes both the upgrade kind (0 speed, 1 up force, 2 hp) and the price table, so button
     /// order must match.
@@ -21,72 +21,72 @@ public class ChooseLevel : MonoBehaviour
     public  void UpLevel(int i)
     {
         GameManager.Upgrade(i);
-        GameManager.decreaseMoney(upGradeMoney[i]);
+        GameManager.decreaseMoney(upgradePrices[i]);
     }
     public Button[] buttons_Update = new Button[4];
-    private void UpDateGradeMoney()
+    private void UpdateUpgradePrices()
     {
         // Prices grow with the saved bonus, e.g. a speed bonus of 2.5 costs 400 for the next step.
         if (PlayerPrefs.GetFloat("speed") >= 5)
         {
-            upGradeMoney[0] = 1000;
+            upgradePrices[0] = 1000;
         }
         else if (PlayerPrefs.GetFloat("speed") >= 3)
         {
-            upGradeMoney[0] = 600;
+            upgradePrices[0] = 600;
         }
         else if (PlayerPrefs.GetFloat("speed") >= 2)
         {
-            upGradeMoney[0] = 400;
+            upgradePrices[0] = 400;
         }
         else if (PlayerPrefs.GetFloat("speed") >= 1)
         {
-            upGradeMoney[0] = 200;
+            upgradePrices[0] = 200;
         }
         else
         {
-            upGradeMoney[0] = 100;
+            upgradePrices[0] = 100;
         }
         if (PlayerPrefs.GetFloat("UpForce") >= 3)
         {
-            upGradeMoney[1] = 800;
+            upgradePrices[1] = 800;
         }
         else if (PlayerPrefs.GetFloat("UpForce") >= 2)
         {
-            upGradeMoney[1] = 400;
+            upgradePrices[1] = 400;
         }
         else if (PlayerPrefs.GetFloat("UpForce") >= 1)
         {
-            upGradeMoney[1] = 200;
+            upgradePrices[1] = 200;
         }
         else
         {
-            upGradeMoney[1] = 100;
+            upgradePrices[1] = 100;
         }
         if (PlayerPrefs.GetFloat("Thehp") >= 1.5)
         {
-            upGradeMoney[2] = 800;
+            upgradePrices[2] = 800;
         }
         else if (PlayerPrefs.GetFloat("Thehp") >= 1)
         {
-            upGradeMoney[2] = 400;
+            upgradePrices[2] = 400;
         }
         else if (PlayerPrefs.GetFloat("Thehp") >= 0.5)
         {
-            upGradeMoney[2] = 200;
+            upgradePrices[2] = 200;
         }
         else 
         {
-            upGradeMoney[2] = 100;
+            upgradePrices[2] = 100;
         }
         // Only the first three slots have prices; slot 3 (extra jump) is unlocked by clearing
         // levels, not bought.
         for (int i = 0; i < 3; i++)
         {
-            upgradeMoney[i].text ="强化（" + upGradeMoney[i].ToString() + ")";
+            upgradeMoney[i].text ="强化（" + upgradePrices[i].ToString() + ")";
             // Buttons are only ever disabled here, never re-enabled, so a button stays off for the
             // rest of the screen once money falls short.
-            if(upGradeMoney[i]> PlayerPrefs.GetInt("money"))
+            if(upgradePrices[i]> PlayerPrefs.GetInt("money"))
             {
                 buttons_Update[i].interactable = false;   
             }
@@ -124,7 +124,7 @@ public class ChooseLevel : MonoBehaviour
     }
     void Start()
     {
-        UpDateGradeMoney();
+        UpdateUpgradePrices();
         for (int i = 0; i < level.Length; i++)
         {
             level[i].interactable = false;
@@ -141,7 +141,7 @@ public class ChooseLevel : MonoBehaviour
         slidersUI[3].value = GameManager.jumpNum / 2;
         text_money.text = PlayerPrefs.GetInt("money").ToString()+"卡";
         // Runs after the sliders so the max-level text below overwrites the price text.
-        UpDateGradeMoney();
+        UpdateUpgradePrices();
         if(GameManager.playerMoveSpeed >= 10)
         {
             upgradeMoney[0].text = "已满级";
