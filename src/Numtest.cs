@@ -29,19 +29,19 @@ public class Numtest : MonoBehaviour
                 GameManager.playerMoveSpeed += 1;
                 // The change lives only in the static fields; it is not saved and startLoadScene
                 // overwrites it.
-                texts[0].text = "速度：" + (GameManager.playerMoveSpeed).ToString();
+                texts[0].text = "速度：" + GameManager.playerMoveSpeed.ToString();
                 break;
             case 1:
                 GameManager.playerUpForce += 1;
-                texts[1].text = "跳跃力度：" + (GameManager.playerUpForce).ToString();
+                texts[1].text = "跳跃力度：" + GameManager.playerUpForce.ToString();
                 break;
             case 2:
                 GameManager.jumpNum += 1;
-                texts[2].text = "跳跃次数：" + (GameManager.jumpNum ).ToString();
+                texts[2].text = "跳跃次数：" + GameManager.jumpNum.ToString();
                 break;
             case 3:
                 GameManager.playerAllHp += 1;
-                texts[3].text = "血量：" + (GameManager.playerAllHp).ToString();
+                texts[3].text = "血量：" + GameManager.playerAllHp.ToString();
                 break;
         }
     }
